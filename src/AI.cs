@@ -29,11 +29,10 @@ namespace Xna_codecamp_v2
         //Constructor of the AI
         public AI(Board board, int player)
         {
-            // The board is held by reference, so the AI sees later changes to nodes but not to
-            // which nodes hold its pieces.
+            // The board is held by reference, so the AI sees every later move.
             this.board = board;
-            // Filled once here and never updated, so after any move these nodes may be empty or
-            // hold other pieces.
+            // Filled here and again from the board at each move, so it holds the nodes that hold
+            // the AI's pieces now.
             pieceList = new List<Node>();
             List<Node> nodeList = board.getNodeList();
             //The AI player's number
@@ -60,6 +59,8 @@ namespace Xna_codecamp_v2
         /// <returns>Returns integers of coordinates of the source and destination of the piece it wants to move.</returns>
         public int[] crushPunyHuman()
         {
+            pieceList = board.getNodeList().FindAll(n => n.getContent() != null && n.getContent().player == aip);
+
             // Check if suitable to make a move to eat an opponent piece
             int[] goodMove = goodEats();
             // A capture always wins over fleeing or a random move.
@@ -219,8 +220,6 @@ namespace Xna_codecamp_v2
             //Variable counter
             int[] points = new int[4];
 
-            // pieceList may point at nodes that no longer hold AI pieces, so a listed node can be
-            // empty here.
             foreach (Node n in pieceList)
             {
                 foreach (Node neighbour in n.getNeighbourList().Values)

@@ -338,11 +338,10 @@ namespace Xna_codecamp_v2
                             }
                             else if (result == 501)
                             {
-                                // The captured sprite is marked dead before the attacker is moved.
-                                // Otherwise both sprites would share that position, and Find,
-                                // which returns the first match in list order, could pick the
-                                // attacker.
-                                _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x + 1, temp_y))).Alive = false;
+                                // The captured sprite is taken out of the list before the attacker
+                                // is moved, so that Find, which returns the first match in list
+                                // order, only ever sees the live sprite on a square.
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x + 1, temp_y))));
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x + 1, temp_y);
                                 cursor_point.X = cursor_point.X + 60;
                                 choose_piece = 402;
@@ -396,7 +395,7 @@ namespace Xna_codecamp_v2
                             }
                             else if (result == 501)
                             {
-                                _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1))));
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point.Y = cursor_point.Y + 60;
                                 choose_piece = 402;
@@ -446,7 +445,7 @@ namespace Xna_codecamp_v2
                             }
                             else if (result == 501)
                             {
-                                _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1))));
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point.Y = cursor_point.Y - 60;
                                 choose_piece = 402;
@@ -495,7 +494,7 @@ namespace Xna_codecamp_v2
                             }
                             else if (result == 501)
                             {
-                                _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y))));
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point.X = cursor_point.X - 60;
                                 choose_piece = 402;
@@ -607,9 +606,9 @@ namespace Xna_codecamp_v2
                     }
                     else if (result == 501)
                     {
-                        // As on the player's side, the defender is hidden before the attacker's
-                        // sprite moves onto the shared square.
-                        _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(aiMove[2], aiMove[3]))).Alive = false;
+                        // As on the player's side, the defender is taken out of the list before
+                        // the attacker's sprite moves onto its square.
+                        _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(aiMove[2], aiMove[3]))));
                         _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(aiMove[2], aiMove[3]);
                         ScreenManager.game.explosion.AddParticles(board.getCoordi(aiMove[2], aiMove[3]));
                         ScreenManager.game.smoke.AddParticles(board.getCoordi(aiMove[2], aiMove[3]));
@@ -691,7 +690,7 @@ namespace Xna_codecamp_v2
             {
                 foreach (Sprite p in _listOfSprites)
                 {
-                    // Captured sprites stay in the list with Alive false and are skipped here.
+                    // Captured sprites have been taken out of the list, so only live ones are drawn.
                     if (p.Alive)
                         spriteBatch.Draw(p.SpriteTexture, p.Position, p.DrawColor);
                 }

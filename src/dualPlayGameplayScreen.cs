@@ -263,7 +263,7 @@ namespace Xna_codecamp_v2
 
                             else if (result == 501)
                             {
-                                (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x + 1, temp_y)))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x + 1, temp_y))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x + 1, temp_y);
                                 cursor_point1.X += 60;
                                 choose_piece = 402;
@@ -316,7 +316,7 @@ namespace Xna_codecamp_v2
 
                             else if (result == 501)
                             {
-                                (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1)))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point1.Y += 60;
                                 choose_piece = 402;
@@ -366,7 +366,7 @@ namespace Xna_codecamp_v2
 
                             else if (result == 501)
                             {
-                                (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1)))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point1.Y -= 60;
                                 choose_piece = 402;
@@ -418,7 +418,7 @@ namespace Xna_codecamp_v2
 
                             else if (result == 501)
                             {
-                                (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y)))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point1.X -= 60;
                                 choose_piece = 402;
@@ -538,7 +538,7 @@ namespace Xna_codecamp_v2
 
                             else if (result == 501)
                             {
-                                (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x + 1, temp_y)))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x + 1, temp_y))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x + 1, temp_y);
                                 cursor_point2.X += 60;
                                 choose_piece = 402;
@@ -590,7 +590,7 @@ namespace Xna_codecamp_v2
 
                             else if (result == 501)
                             {
-                                (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1)))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point2.Y += 60;
                                 choose_piece = 402;
@@ -638,7 +638,7 @@ namespace Xna_codecamp_v2
 
                             else if (result == 501)
                             {
-                                (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1)))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point2.Y -= 60;
                                 choose_piece = 402;
@@ -686,7 +686,7 @@ namespace Xna_codecamp_v2
 
                             else if (result == 501)
                             {
-                                (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y)))).Alive = false;
+                                _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point2.X -= 60;
                                 choose_piece = 402;
@@ -816,7 +816,7 @@ namespace Xna_codecamp_v2
             // drawn. The first Draw also moves 601 to 602.
             if(gameEnd==601)
             {
-            // Captured pieces stay in the list with Alive false and are skipped here.
+            // Captured pieces have been taken out of the list, so only live ones are drawn.
             foreach (Sprite p in _listOfSprites)
                 if (p.Alive)
                     spriteBatch.Draw(p.SpriteTexture, p.Position, p.DrawColor);

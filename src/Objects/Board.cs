@@ -47,7 +47,7 @@ namespace Xna_codecamp_v2.Objects
             Node node;
 
             //Create nodes for the user. This is the layout of the board. What type of board is where
-            node = new Node(1, new GamePiece(16, (int)GameMasterVar.playerKey.Player1));
+            node = new Node(1, new GamePiece(15, (int)GameMasterVar.playerKey.Player1));
             // Node types in this layout: 0 water, 1 land, 2 trap, 3 den.
             nodeList.Add(node);
             nodeMap[0, 0] = node;
@@ -124,7 +124,7 @@ namespace Xna_codecamp_v2.Objects
             nodeList.Add(node);
             nodeMap[3, 2] = node;
 
-            node = new Node(1, new GamePiece(12, (int)GameMasterVar.playerKey.Player1));
+            node = new Node(1, new GamePiece(13, (int)GameMasterVar.playerKey.Player1));
             nodeList.Add(node);
             nodeMap[4, 2] = node;
 
@@ -415,7 +415,7 @@ namespace Xna_codecamp_v2.Objects
 
 
                 }
-                else if ((gp.type == (int)GameMasterVar.pieceInfo.Rat) && (nd.getContentType() == (int)GameMasterVar.pieceInfo.Elephant)) // rat eats the elephant
+                else if ((gp.type == (int)GameMasterVar.pieceInfo.Rat) && (nd.getContentType() == (int)GameMasterVar.pieceInfo.Elephant) && gp.player != nd.getContent().player) // rat eats the elephant
                 {
                     
                     Node temp = getSquare(x, y);

@@ -1,0 +1,57 @@
+using System.Linq;
+using Xna_codecamp_v2;
+using Xunit;
+
+public class GameplayTests
+{
+    [Fact]
+    public void ComputerAnswersAMove()
+    {
+        using var game = new GameDriver();
+        game.Choose<GameplayScreen>("Return");
+        var before = TwosSquares(game);
+
+        game.Tap("a", "Down");                               // lion to (0,1)
+        game.Frames(2);
+
+        Assert.Equal(201, game.Side(0, 1));
+        var after = TwosSquares(game);
+        Assert.Equal(8, after.Length);
+        Assert.Single(after.Except(before));
+    }
+
+    static (int, int)[] TwosSquares(GameDriver game)
+    {
+        return (from x in Enumerable.Range(0, 7) from y in Enumerable.Range(0, 9)
+                where game.Side(x, y) == 202 select (x, y)).ToArray();
+    }
+
+    [Fact]
+    public void PieceThatTookIsDrawnWhereItMoves()
+    {
+        using var game = new GameDriver();
+        game.Choose<dualPlayGameplayScreen>("Down", "Return");
+
+        game.Tap("Right", "Right", "Right", "Right", "Right", "Right", "Down", "Down");
+        game.Tap("a", "Down");                               // one: elephant (6,2) to (6,3)
+        game.Tap("Up", "Up", "a", "Up");                     // two: rat (6,6) to (6,5)
+        game.Tap("a", "Down");                               // one: elephant to (6,4)
+        game.Tap("a", "Up");                                 // two: rat takes it on (6,4)
+
+        // The capture's particles burst from the square.
+        Assert.Contains(Enumerable.Range(-20, 41), d =>
+        {
+            var c = game.Pixel(556 + 27 + d, 276 + 27);
+            return c.R > 200 && c.G > 80 && c.G < 190 && c.B < 60;
+        });
+
+        game.Frames(60);
+        Assert.Equal(202, game.Side(6, 4));
+        game.Tap("Up", "Up", "Up", "Up", "a", "Left");       // one: tiger (6,0) to (5,0)
+        game.Tap("a", "Up");                                 // two: rat (6,4) to (6,3)
+
+        Assert.Equal(202, game.Side(6, 3));
+        Assert.Equal(0, game.Side(6, 4));
+        Assert.Equal(201, game.Side(5, 0));
+    }
+}
