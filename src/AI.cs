@@ -31,12 +31,21 @@ namespace Xna_codecamp_v2
         {
             // The board is held by reference, so the AI sees every later move.
             this.board = board;
-            // Filled here and again from the board at each move, so it holds the nodes that hold
-            // the AI's pieces now.
-            pieceList = new List<Node>();
-            List<Node> nodeList = board.getNodeList();
             //The AI player's number
             this.aip = player;
+        }
+
+        //AI to run and make moves
+        /// <summary>
+        /// AI based method to run and make moves.
+        /// </summary>
+        /// <returns>Returns integers of coordinates of the source and destination of the piece it wants to move.</returns>
+        public int[] crushPunyHuman()
+        {
+            // Filled from the board at each move, so it holds the nodes that hold the AI's pieces
+            // now.
+            pieceList = new List<Node>();
+            List<Node> nodeList = board.getNodeList();
 
             foreach (Node n in nodeList)
             {
@@ -50,16 +59,6 @@ namespace Xna_codecamp_v2
                     }
                 }
             }
-        }
-
-        //AI to run and make moves
-        /// <summary>
-        /// AI based method to run and make moves.
-        /// </summary>
-        /// <returns>Returns integers of coordinates of the source and destination of the piece it wants to move.</returns>
-        public int[] crushPunyHuman()
-        {
-            pieceList = board.getNodeList().FindAll(n => n.getContent() != null && n.getContent().player == aip);
 
             // Check if suitable to make a move to eat an opponent piece
             int[] goodMove = goodEats();

@@ -15,13 +15,13 @@ namespace Xna_codecamp_v2
             // The player who chose controls the game.
             AddEntry("Play against computer", playerIndex => LoadingScreen.Load(ScreenManager, true, playerIndex, new GameplayScreen()));
             AddEntry("Two players", playerIndex => LoadingScreen.Load(ScreenManager, true, playerIndex, new dualPlayGameplayScreen()));
-            AddEntry("Exit", playerIndex => ScreenManager.Game.Exit());
+            AddEntry("Exit", playerIndex => Exit());
         }
 
         //Escape closes the game
         protected override void OnCancel(PlayerIndex playerIndex)
         {
-            ScreenManager.Game.Exit();
+            Exit();
         }
     }
 }

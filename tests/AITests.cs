@@ -7,8 +7,6 @@ using static BoardTests;
 
 public class AITests
 {
-    static readonly (int, int) Up = (0, -1), Down = (0, 1), Left = (-1, 0), Right = (1, 0);
-
     // True when (x, y) holds a piece of player two's, the computer's side.
     static bool Computers(Board board, int x, int y)
     {

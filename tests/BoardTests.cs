@@ -24,7 +24,7 @@ public class BoardTests
         }
     }
 
-    static readonly (int, int) Up = (0, -1), Down = (0, 1), Left = (-1, 0), Right = (1, 0);
+    internal static readonly (int, int) Up = (0, -1), Down = (0, 1), Left = (-1, 0), Right = (1, 0);
 
     [Fact]
     public void PieceTakesEqualOrLowerEnemyButNotHigher()
