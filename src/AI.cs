@@ -10,7 +10,8 @@ namespace Xna_codecamp_v2
 {
     /// <summary>
     /// Computer opponent that picks one move per call: a capture first, otherwise a flight from a
-    /// stronger neighbour, otherwise a random step onto empty land.
+    /// stronger neighbour, otherwise a random step onto empty land, or a pass (null) when no step
+    /// turns up.
     /// </summary>
     class AI
     {
@@ -39,7 +40,7 @@ namespace Xna_codecamp_v2
         /// <summary>
         /// AI based method to run and make moves.
         /// </summary>
-        /// <returns>Returns integers of coordinates of the source and destination of the piece it wants to move.</returns>
+        /// <returns>Returns integers of coordinates of the source and destination of the piece it wants to move, or null to pass its turn.</returns>
         public int[] crushPunyHuman()
         {
             // Filled from the board at each move, so it holds the nodes that hold the AI's pieces
@@ -80,9 +81,9 @@ namespace Xna_codecamp_v2
             Random random = new Random();
             int randnum;
             int randway;
-            // Loops until a legal step is found; if no listed node has an empty land neighbour
-            // among the ones tried, this never returns.
-            while (true)
+            // Draws until a legal step is found; if none turns up in 1000 draws (no listed node has
+            // an empty land neighbour among the ones tried, or no piece is left), the AI passes.
+            for (int draw = 0; draw < 1000; draw++)
             {
                 randnum = random.Next(pieceList.Count);
                 // Only the first three entries of the neighbour list can be chosen; on edge nodes
@@ -108,6 +109,7 @@ namespace Xna_codecamp_v2
                     //Do nothing for the catch
                 }
             }
+            return null;
         }
 
         /// <summary>
@@ -136,7 +138,7 @@ namespace Xna_codecamp_v2
                         if (neighbour.getContent().player != aip && neighbour.type != 0)
                         {
                             //Check if piece power is less than enemy piece piece power
-                            if (((n.getContentType() < neighbour.getContentType()) && neighbour.type != 17 && n.type != 10 ) || (neighbour.getContentType() == 10 && n.getContentType() == 17))
+                            if (((n.getContentType() < neighbour.getContentType()) && !(neighbour.getContentType() == 17 && n.getContentType() == 10)) || (neighbour.getContentType() == 10 && n.getContentType() == 17))
                             {
                                 //Check if AI piece next to enemy piece can move backwards
                                 foreach(Node suffer in n.getNeighbourList().Values)
@@ -152,7 +154,7 @@ namespace Xna_codecamp_v2
                                                 // Same threat test as above, applied to every piece
                                                 // around the escape square, so a square next to
                                                 // another stronger piece is not chosen.
-                                                if (((n.getContentType() < aiNeighbour.getContentType()) && aiNeighbour.type != 17 && n.type != 10) || (aiNeighbour.getContentType() == 10 && n.getContentType() == 17))
+                                                if (((n.getContentType() < aiNeighbour.getContentType()) && !(aiNeighbour.getContentType() == 17 && n.getContentType() == 10)) || (aiNeighbour.getContentType() == 10 && n.getContentType() == 17))
                                                 {
                                                     adjEnemyDesMove = true;
                                                 }
@@ -229,7 +231,7 @@ namespace Xna_codecamp_v2
                         if (neighbour.getContent().player != aip && neighbour.type != 0)
                         {
                             //Check if piece power is more than enemy piece piece power
-                            if ((n.getContentType() > neighbour.getContentType() && n.type != 17 && neighbour.type != 10) || (n.getContentType() == 10 && neighbour.getContentType() == 17))
+                            if ((n.getContentType() > neighbour.getContentType() && !(n.getContentType() == 17 && neighbour.getContentType() == 10)) || (n.getContentType() == 10 && neighbour.getContentType() == 17))
                             {
 
                                 // Stored as own power, prey power, prey x, prey y.

@@ -590,6 +590,12 @@ namespace Xna_codecamp_v2
                     // The returned array holds the source column and row in [0] and [1], and the
                     // target column and row in [2] and [3].
                     int[] aiMove = inhuman.crushPunyHuman();
+                    // Null is the opponent passing: the turn goes back to the player.
+                    if (aiMove == null)
+                    {
+                        turn = 201;
+                        return;
+                    }
                     temp_x = aiMove[0];
                     temp_y = aiMove[1];
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Xna_codecamp_v2;
 using Xna_codecamp_v2.Objects;
 using Xunit;
@@ -22,6 +23,25 @@ public class AITests
         Walk(board, 6, 2, Down, Down, Down);                  // elephant to (6,5), beside the rat
 
         Assert.Equal(new[] { 6, 6, 6, 5 }, ai.crushPunyHuman());
+    }
+
+    [Fact]
+    public void ElephantTakesAWeakerPieceButLeavesTheRat()
+    {
+        var board = new Board();
+        var ai = new AI(board, 202);
+        Walk(board, 0, 2, Right);                             // rat out of the lion's way
+        Walk(board, 0, 0, Down, Down, Down, Down, Down);      // lion to (0,5), beside the elephant
+
+        Assert.Equal(new[] { 0, 6, 0, 5 }, ai.crushPunyHuman());
+
+        board = new Board();
+        ai = new AI(board, 202);
+        Walk(board, 0, 2, Down, Down, Down);                  // rat to (0,5), beside the elephant
+        int[] move = ai.crushPunyHuman();
+        int result = board.game_logic(board.getSquare(move[0], move[1]).getContent(), board.getSquare(move[2], move[3]), move[0], move[1]);
+
+        Assert.True(result == 501 || result == 502, $"({move[0]},{move[1]}) to ({move[2]},{move[3]}) gave {result}");
     }
 
     [Fact]
@@ -55,6 +75,29 @@ public class AITests
             Assert.True(board.getSquare(move[2], move[3]).isEmpty());
             Assert.Equal(1, board.getSquare(move[2], move[3]).type);
         }
+    }
+
+    [Fact]
+    public void PassesWhenNoStepTurnsUp()
+    {
+        // Only the computer's rat is left, swimming with water north, south and west of it.
+        var board = new Board();
+        var ai = new AI(board, 202);
+        foreach (Node n in board.getNodeList().Where(n => Computers(board, n.x, n.y)).ToList())
+        {
+            GamePiece piece = n.removePiece();
+            if (piece.type == 10)
+                board.getSquare(5, 4).addPiece(piece);
+        }
+
+        Task<int[]> boxedIn = Task.Run(ai.crushPunyHuman);
+        Assert.True(boxedIn.Wait(1000), "no answer with the rat boxed in");
+        Assert.Null(boxedIn.Result);
+
+        board.getSquare(5, 4).removePiece();
+        Task<int[]> noneLeft = Task.Run(ai.crushPunyHuman);
+        Assert.True(noneLeft.Wait(1000), "no answer with no pieces left");
+        Assert.Null(noneLeft.Result);
     }
 
     [Fact]

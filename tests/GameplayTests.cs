@@ -1,5 +1,8 @@
 using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using Xna_codecamp_v2;
+using Xna_codecamp_v2.Objects;
 using Xunit;
 
 public class GameplayTests
@@ -18,6 +21,25 @@ public class GameplayTests
         var after = TwosSquares(game);
         Assert.Equal(8, after.Length);
         Assert.Single(after.Except(before));
+    }
+
+    [Fact]
+    public void TurnComesBackWhenTheComputerPasses()
+    {
+        using var game = new GameDriver();
+        var screen = game.Choose<GameplayScreen>("Return");
+        var board = (Board)typeof(GameplayScreen).GetField("board", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+        foreach (Node n in board.getNodeList().Where(n => !n.isEmpty() && n.getContent().player == 202).ToList())
+            n.removePiece();
+        // The game must stay on this thread, so a computer that never answers is caught here,
+        // before it can hang the game's frame.
+        Assert.True(Task.Run(new AI(board, 202).crushPunyHuman).Wait(1000), "the computer gave no answer");
+
+        game.Tap("a", "Down");                               // lion to (0,1); the computer has no piece
+        game.Tap("a", "Up");                                 // lion back to (0,0)
+
+        Assert.Equal(201, game.Side(0, 0));
+        Assert.Equal(0, game.Side(0, 1));
     }
 
     static (int, int)[] TwosSquares(GameDriver game)
