@@ -9,7 +9,7 @@ using static BoardTests;
 public class AITests
 {
     // True when (x, y) holds a piece of player two's, the computer's side.
-    static bool Computers(Board board, int x, int y)
+    internal static bool Computers(Board board, int x, int y)
     {
         return !board.getSquare(x, y).isEmpty() && board.getSquare(x, y).getContent().player == 202;
     }

@@ -29,7 +29,7 @@ public class GameplayTests
         using var game = new GameDriver();
         var screen = game.Choose<GameplayScreen>("Return");
         var board = (Board)typeof(GameplayScreen).GetField("board", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
-        foreach (Node n in board.getNodeList().Where(n => !n.isEmpty() && n.getContent().player == 202).ToList())
+        foreach (Node n in board.getNodeList().Where(n => AITests.Computers(board, n.x, n.y)).ToList())
             n.removePiece();
         // The game must stay on this thread, so a computer that never answers is caught here,
         // before it can hang the game's frame.
