@@ -144,8 +144,8 @@ namespace Xna_codecamp_v2
                                 foreach(Node suffer in n.getNeighbourList().Values)
                                 {
                                     // Only empty squares next to the threatened piece are escape
-                                    // candidates.
-                                    if (suffer.isEmpty())
+                                    // candidates, and water only for the rat.
+                                    if (suffer.isEmpty() && (suffer.type != 0 || n.getContentType() == 10))
                                     {
                                         foreach (Node aiNeighbour in suffer.getNeighbourList().Values)
                                         {

@@ -241,7 +241,9 @@ namespace Xna_codecamp_v2
         /// </summary>
         public override void UnloadContent()
         {
-            // Unloading the manager releases every texture, sound and song loaded through it.
+            // The song is stopped first, so it does not play on under later screens. Unloading the
+            // manager releases every texture, sound and song loaded through it.
+            MediaPlayer.Stop();
             content.Unload();
         }
 

@@ -182,6 +182,7 @@ namespace Xna_codecamp_v2
 
         public override void UnloadContent()
         {
+            MediaPlayer.Stop();
             content.Unload();
         }
 

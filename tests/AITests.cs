@@ -59,6 +59,17 @@ public class AITests
         Assert.Equal(1, Math.Abs(move[2] - 2) + Math.Abs(move[3] - 6));
         Assert.DoesNotContain(to.getNeighbourList().Values,
             n => !n.isEmpty() && n.getContent().player == 201 && n.getContentType() > 13);
+
+        // With its own wolf behind it and water either side, the leopard has no square to flee to.
+        board = new Board();
+        ai = new AI(board, 202);
+        board.getSquare(3, 4).addPiece(board.getSquare(4, 6).removePiece());
+        board.getSquare(3, 5).addPiece(board.getSquare(2, 6).removePiece());
+        board.getSquare(3, 3).addPiece(board.getSquare(0, 0).removePiece());   // player one's lion
+        move = ai.crushPunyHuman();
+        int result = board.game_logic(board.getSquare(move[0], move[1]).getContent(), board.getSquare(move[2], move[3]), move[0], move[1]);
+
+        Assert.True(result == 502, $"({move[0]},{move[1]}) to ({move[2]},{move[3]}) gave {result}");
     }
 
     [Fact]

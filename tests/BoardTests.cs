@@ -74,6 +74,11 @@ public class BoardTests
         Assert.Equal(503, Move(board, 1, 2, 0, 1));            // dog stops at the water
         Walk(board, 0, 2, Down, Right);                        // rat swims into (1,3)
         Assert.Equal(10, board.getSquare(1, 3).getContentType());
+
+        Walk(board, 6, 6, Up, Left, Up, Up);                   // player two's rat swims to (5,3)
+        Walk(board, 4, 2, Right);                              // wolf beside it, on (5,2)
+        Assert.Equal(503, Move(board, 5, 2, 0, 1));            // does not follow it into the water
+        Assert.Equal(10, board.getSquare(5, 3).getContentType());
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -28,7 +29,7 @@ public class GameplayTests
     {
         using var game = new GameDriver();
         var screen = game.Choose<GameplayScreen>("Return");
-        var board = (Board)typeof(GameplayScreen).GetField("board", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+        var board = Field<Board>(screen, "board");
         foreach (Node n in board.getNodeList().Where(n => AITests.Computers(board, n.x, n.y)).ToList())
             n.removePiece();
         // The game must stay on this thread, so a computer that never answers is caught here,
@@ -40,6 +41,31 @@ public class GameplayTests
 
         Assert.Equal(201, game.Side(0, 0));
         Assert.Equal(0, game.Side(0, 1));
+    }
+
+    [Fact]
+    public void ComputersPieceThatTookIsDrawnWhereItMoves()
+    {
+        using var game = new GameDriver();
+        var screen = game.Choose<GameplayScreen>("Return");
+        var board = Field<Board>(screen, "board");
+        // The computer's elephant is set down on (0,1), beside player one's lion and dog.
+        Field<List<Sprite>>(screen, "_listOfSprites").Find(p => p.Position.Equals(board.getCoordi(0, 6))).Position = board.getCoordi(0, 1);
+        board.getSquare(0, 1).addPiece(board.getSquare(0, 6).removePiece());
+
+        game.Tap("Right", "Right", "Right", "Right", "Right", "Right", "a", "Left"); // tiger to (5,0)
+        game.Frames(60);                                     // the capture's particles fade
+        Assert.Equal(202, game.Side(0, 0));                  // the elephant took the lion
+        game.Tap("Left", "Left", "Left", "Left", "Down", "a", "Up"); // dog to (1,0)
+        game.Frames(60);
+
+        Assert.Equal(202, game.Side(1, 0));                  // and took the dog from there
+        Assert.Equal(0, game.Side(0, 0));
+    }
+
+    static T Field<T>(GameplayScreen screen, string name)
+    {
+        return (T)typeof(GameplayScreen).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
     }
 
     static (int, int)[] TwosSquares(GameDriver game)

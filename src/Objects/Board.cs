@@ -403,7 +403,7 @@ namespace Xna_codecamp_v2.Objects
                     return outcomeCapture;
 
                 }
-                else if (gp.type != (int)GameMasterVar.pieceInfo.Elephant &&  gp.type >= nd.getContentType() && gp.player != nd.getContent().player ) // all other pieces eat enemy pieces of equal or lower power
+                else if (gp.type != (int)GameMasterVar.pieceInfo.Elephant &&  gp.type >= nd.getContentType() && gp.player != nd.getContent().player && (nd.type != (int)GameMasterVar.node.Water || gp.type == (int)GameMasterVar.pieceInfo.Rat)) // all other pieces eat enemy pieces of equal or lower power, in the water only the rat
                 {
 
                     Node temp = getSquare(x, y);
