@@ -39,7 +39,7 @@ public class AITests
         ai = new AI(board, 202);
         Walk(board, 0, 2, Down, Down, Down);                  // rat to (0,5), beside the elephant
         int[] move = ai.crushPunyHuman();
-        int result = board.game_logic(board.getSquare(move[0], move[1]).getContent(), board.getSquare(move[2], move[3]), move[0], move[1]);
+        int result = Move(board, move[0], move[1], move[2] - move[0], move[3] - move[1]);
 
         Assert.True(result == 501 || result == 502, $"({move[0]},{move[1]}) to ({move[2]},{move[3]}) gave {result}");
     }
@@ -67,7 +67,7 @@ public class AITests
         board.getSquare(3, 5).addPiece(board.getSquare(2, 6).removePiece());
         board.getSquare(3, 3).addPiece(board.getSquare(0, 0).removePiece());   // player one's lion
         move = ai.crushPunyHuman();
-        int result = board.game_logic(board.getSquare(move[0], move[1]).getContent(), board.getSquare(move[2], move[3]), move[0], move[1]);
+        int result = Move(board, move[0], move[1], move[2] - move[0], move[3] - move[1]);
 
         Assert.True(result == 502, $"({move[0]},{move[1]}) to ({move[2]},{move[3]}) gave {result}");
     }
@@ -138,7 +138,7 @@ public class AITests
                 break;
             int[] move = ai.crushPunyHuman();
             Assert.True(Computers(board, move[0], move[1]), $"turn {turn}: move from ({move[0]},{move[1]})");
-            result = board.game_logic(board.getSquare(move[0], move[1]).getContent(), board.getSquare(move[2], move[3]), move[0], move[1]);
+            result = Move(board, move[0], move[1], move[2] - move[0], move[3] - move[1]);
         }
     }
 }
