@@ -97,10 +97,10 @@ namespace Xna_codecamp_v2
                     Node neighbour = pieceList[randnum].getNeighbourList().Values[randway];
                     // Type 1 is plain land in the board layout, so random moves never enter water,
                     // traps or dens.
-                    if (neighbour.type == 1 && pieceList[randnum].getNeighbourList().Values[randway].isEmpty())
+                    if (neighbour.type == (int)GameMasterVar.node.Land && neighbour.isEmpty())
                     {
                         // Result order is source x, source y, destination x, destination y.
-                        int[] moves = { pieceList[randnum].x, pieceList[randnum].y, pieceList[randnum].getNeighbourList().Values[randway].x, pieceList[randnum].getNeighbourList().Values[randway].y };
+                        int[] moves = { pieceList[randnum].x, pieceList[randnum].y, neighbour.x, neighbour.y };
                         return moves;
                     }
                 }
@@ -121,8 +121,6 @@ namespace Xna_codecamp_v2
             // Store into a list
             List<KeyValuePair<Node, int[]>> moveList = new List<KeyValuePair<Node, int[]>>();
 
-            //Variable counter
-            int[] points = new int[4];
 
             // Reset after each empty square is checked, so one threatened square does not block
             // the next one.
@@ -135,26 +133,26 @@ namespace Xna_codecamp_v2
                     if (!neighbour.isEmpty())
                     {
                         // Type 0 is water; an enemy in water is ignored as a threat.
-                        if (neighbour.getContent().player != aip && neighbour.type != 0)
+                        if (neighbour.getContent().player != aip && neighbour.type != (int)GameMasterVar.node.Water)
                         {
                             //Check if piece power is less than enemy piece piece power
-                            if (((n.getContentType() < neighbour.getContentType()) && !(neighbour.getContentType() == 17 && n.getContentType() == 10)) || (neighbour.getContentType() == 10 && n.getContentType() == 17))
+                            if (((n.getContentType() < neighbour.getContentType()) && !(neighbour.getContentType() == (int)GameMasterVar.pieceInfo.Elephant && n.getContentType() == (int)GameMasterVar.pieceInfo.Rat)) || (neighbour.getContentType() == (int)GameMasterVar.pieceInfo.Rat && n.getContentType() == (int)GameMasterVar.pieceInfo.Elephant))
                             {
                                 //Check if AI piece next to enemy piece can move backwards
-                                foreach(Node suffer in n.getNeighbourList().Values)
+                                foreach(Node escape in n.getNeighbourList().Values)
                                 {
                                     // Only empty squares next to the threatened piece are escape
                                     // candidates, and water only for the rat.
-                                    if (suffer.isEmpty() && (suffer.type != 0 || n.getContentType() == 10))
+                                    if (escape.isEmpty() && (escape.type != (int)GameMasterVar.node.Water || n.getContentType() == (int)GameMasterVar.pieceInfo.Rat))
                                     {
-                                        foreach (Node aiNeighbour in suffer.getNeighbourList().Values)
+                                        foreach (Node aiNeighbour in escape.getNeighbourList().Values)
                                         {
                                             if (!aiNeighbour.isEmpty())
                                             {
                                                 // Same threat test as above, applied to every piece
                                                 // around the escape square, so a square next to
                                                 // another stronger piece is not chosen.
-                                                if (((n.getContentType() < aiNeighbour.getContentType()) && !(aiNeighbour.getContentType() == 17 && n.getContentType() == 10)) || (aiNeighbour.getContentType() == 10 && n.getContentType() == 17))
+                                                if (((n.getContentType() < aiNeighbour.getContentType()) && !(aiNeighbour.getContentType() == (int)GameMasterVar.pieceInfo.Elephant && n.getContentType() == (int)GameMasterVar.pieceInfo.Rat)) || (aiNeighbour.getContentType() == (int)GameMasterVar.pieceInfo.Rat && n.getContentType() == (int)GameMasterVar.pieceInfo.Elephant))
                                                 {
                                                     adjEnemyDesMove = true;
                                                 }
@@ -167,12 +165,12 @@ namespace Xna_codecamp_v2
                                         {
                                             // Stored as own power, threatening power, escape x,
                                             // escape y.
-                                            moveList.Add(new KeyValuePair<Node, int[]>(n, new int[] { n.getContentType(), neighbour.getContentType(), suffer.x, suffer.y })); 
+                                            moveList.Add(new KeyValuePair<Node, int[]>(n, new int[] { n.getContentType(), neighbour.getContentType(), escape.x, escape.y })); 
                                         }else adjEnemyDesMove = false;
 
 
                                     } 
-                                }// suffer foreach loop close
+                                }// escape foreach loop close
 
 
                             }
@@ -218,8 +216,6 @@ namespace Xna_codecamp_v2
             // Store into a list
             List<KeyValuePair<Node, int[]>> moveList = new List<KeyValuePair<Node, int[]>>();
 
-            //Variable counter
-            int[] points = new int[4];
 
             foreach (Node n in pieceList)
             {
@@ -228,10 +224,10 @@ namespace Xna_codecamp_v2
                     if (!neighbour.isEmpty())
                     {
                         //Check if enemy
-                        if (neighbour.getContent().player != aip && neighbour.type != 0)
+                        if (neighbour.getContent().player != aip && neighbour.type != (int)GameMasterVar.node.Water)
                         {
                             //Check if piece power is more than enemy piece piece power
-                            if ((n.getContentType() > neighbour.getContentType() && !(n.getContentType() == 17 && neighbour.getContentType() == 10)) || (n.getContentType() == 10 && neighbour.getContentType() == 17))
+                            if ((n.getContentType() > neighbour.getContentType() && !(n.getContentType() == (int)GameMasterVar.pieceInfo.Elephant && neighbour.getContentType() == (int)GameMasterVar.pieceInfo.Rat)) || (n.getContentType() == (int)GameMasterVar.pieceInfo.Rat && neighbour.getContentType() == (int)GameMasterVar.pieceInfo.Elephant))
                             {
 
                                 // Stored as own power, prey power, prey x, prey y.
