@@ -394,9 +394,8 @@ namespace Xna_codecamp_v2.Objects
                 if (gp.type == (int)GameMasterVar.pieceInfo.Elephant && nd.getContentType() != (int) GameMasterVar.pieceInfo.Rat && gp.type >= nd.getContentType() && gp.player != nd.getContent().player ) // elephant eats anything but a rat
                 {
                     // x and y are the source square; it must hold gp, or removePiece throws.
-                    Node temp = getSquare(x, y);
-                    GamePiece status = temp.removePiece();
-                    GamePiece prey = nd.removePiece();
+                    getSquare(x, y).removePiece();
+                    nd.removePiece();
                     nd.addPiece(gp);
                     
 
@@ -406,9 +405,8 @@ namespace Xna_codecamp_v2.Objects
                 else if (gp.type != (int)GameMasterVar.pieceInfo.Elephant &&  gp.type >= nd.getContentType() && gp.player != nd.getContent().player && (nd.type != (int)GameMasterVar.node.Water || gp.type == (int)GameMasterVar.pieceInfo.Rat)) // all other pieces eat enemy pieces of equal or lower power, in the water only the rat
                 {
 
-                    Node temp = getSquare(x, y);
-                    GamePiece status = temp.removePiece();
-                    GamePiece prey = nd.removePiece();
+                    getSquare(x, y).removePiece();
+                    nd.removePiece();
                     nd.addPiece(gp);
 
                     return outcomeCapture;
@@ -418,9 +416,8 @@ namespace Xna_codecamp_v2.Objects
                 else if ((gp.type == (int)GameMasterVar.pieceInfo.Rat) && (nd.getContentType() == (int)GameMasterVar.pieceInfo.Elephant) && gp.player != nd.getContent().player) // rat eats the elephant
                 {
                     
-                    Node temp = getSquare(x, y);
-                    GamePiece status = temp.removePiece();
-                    GamePiece prey = nd.removePiece();
+                    getSquare(x, y).removePiece();
+                    nd.removePiece();
                     nd.addPiece(gp);
 
                     return outcomeCapture;
@@ -437,9 +434,8 @@ namespace Xna_codecamp_v2.Objects
                 {
 
 
-                    Node temp = getSquare(x, y);
-                    GamePiece status = temp.removePiece();
-                    GamePiece prey = nd.removePiece();
+                    getSquare(x, y).removePiece();
+                    nd.removePiece();
                     gp.setTrapValue((int)GameMasterVar.trapPower.usedTrap);
                     nd.addPiece(gp);
 
@@ -467,8 +463,7 @@ namespace Xna_codecamp_v2.Objects
                 // Check destination node if its a water. If the piece is not rat, then move is invalid. The user needs to do other actions to complete the round
                 if ((nd.type == (int)GameMasterVar.node.Water) && gp.type == (int)GameMasterVar.pieceInfo.Rat)
                 {
-                    Node temp = getSquare(x, y);
-                    GamePiece status = temp.removePiece();
+                    getSquare(x, y).removePiece();
                     nd.addPiece(gp);
 
                     return outcomeMove;
@@ -477,8 +472,7 @@ namespace Xna_codecamp_v2.Objects
                 }
                 else if (nd.type == (int)GameMasterVar.node.Land) // Anything can land here
                 {
-                    Node temp = getSquare(x, y);
-                    GamePiece status = temp.removePiece();
+                    getSquare(x, y).removePiece();
                     nd.addPiece(gp);
 
                     return outcomeMove;
@@ -486,8 +480,7 @@ namespace Xna_codecamp_v2.Objects
                 }
                 else if (nd.type == (int)GameMasterVar.node.Trap) // Anything can land here, including tagging the piece as trap to say that it had already moved into a trap and cannot be triggered
                 {
-                    Node temp = getSquare(x, y);
-                    GamePiece status = temp.removePiece();
+                    getSquare(x, y).removePiece();
                     nd.addPiece(gp);
                     // Set after the move so the piece must sit out its next attempt before it can
                     // act again.
@@ -498,8 +491,7 @@ namespace Xna_codecamp_v2.Objects
                 }
                 else if ( nd.type == (int)GameMasterVar.node.Dungeon ) // Any player besides the player if its own dungeon can land here
                 {
-                    Node temp = getSquare(x, y);
-                    GamePiece status = temp.removePiece();
+                    getSquare(x, y).removePiece();
                     nd.addPiece(gp);
 
                     // Entering one's own den is a plain move; only the opposing den wins.
