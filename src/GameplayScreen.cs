@@ -65,7 +65,7 @@ namespace Xna_codecamp_v2
         /// turn is 201 for the human player and 202 for the opponent. The AI below is constructed
         /// as 202.
         /// </summary>
-        int turn = 201;
+        int turn = (int)GameMasterVar.playerKey.Player1;
         Node temp_node;
         GamePiece temp_piece;
         int temp_x;
@@ -115,7 +115,7 @@ namespace Xna_codecamp_v2
         {
             // The AI shares this Board instance, so moves applied through board.game_logic are
             // visible to it.
-            inhuman = new AI(board, 202);
+            inhuman = new AI(board, (int)GameMasterVar.playerKey.Player2);
 
             // An existing content manager is reused if content is loaded again. The manager is
             // created once and unloaded in UnloadContent.
@@ -296,7 +296,7 @@ namespace Xna_codecamp_v2
             {
                 //Player 1
                 //if game is not over
-                if(gameEnd != 603 && turn == 201)
+                if(gameEnd != 603 && turn == (int)GameMasterVar.playerKey.Player1)
                 {
                     //Exit game
                     if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed)
@@ -326,7 +326,7 @@ namespace Xna_codecamp_v2
                             // ends the game with this mover as winner, and anything else only
                             // drops the selection. On those other results the turn stays with the
                             // player.
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y))).Position = board.getCoordi(temp_node.x + 1, temp_y);
                                 //move right
@@ -336,9 +336,9 @@ namespace Xna_codecamp_v2
                                 choose_piece = 402;
                                 // Handing the turn to 202 makes the next HandleInput call run the
                                 // opponent's move instead of reading input.
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
                             }
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 // The captured sprite is taken out of the list before the attacker
                                 // is moved, so that Find, which returns the first match in list
@@ -352,9 +352,9 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
 
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x + 1, temp_y);
@@ -363,10 +363,10 @@ namespace Xna_codecamp_v2
                                 // The turn is not handed over. gameEnd = 603 blocks both turn
                                 // branches, so the next HandleInput call goes straight to the win
                                 // screen.
-                                winner = 201;
+                                winner = (int)GameMasterVar.playerKey.Player1;
                                 gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -388,14 +388,14 @@ namespace Xna_codecamp_v2
                         else if (choose_piece == 401 && cursor_point.Y < 513)
                         {
                             result = board.game_logic(temp_piece, board.getSquare(temp_x, temp_y + 1), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point.Y = cursor_point.Y + 60;
                                 choose_piece = 402;
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
                             }
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1))));
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x, temp_y + 1);
@@ -406,17 +406,17 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point.Y = cursor_point.Y + 60;
                                 choose_piece = 402;
-                                winner = 201;
+                                winner = (int)GameMasterVar.playerKey.Player1;
                                 gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -438,14 +438,14 @@ namespace Xna_codecamp_v2
                         else if (choose_piece == 401 && cursor_point.Y >= 93)
                         {
                             result = board.game_logic(temp_piece, board.getSquare(temp_x, temp_y - 1), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point.Y = cursor_point.Y - 60;
                                 choose_piece = 402;
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
                             }
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1))));
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x, temp_y - 1);
@@ -456,17 +456,17 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point.Y = cursor_point.Y - 60;
                                 choose_piece = 402;
-                                winner = 201;
+                                winner = (int)GameMasterVar.playerKey.Player1;
                                 gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -487,14 +487,14 @@ namespace Xna_codecamp_v2
                         else if (choose_piece == 401 && cursor_point.X >= 253)
                         {
                             result = board.game_logic(temp_piece, board.getSquare(temp_node.x - 1, temp_node.y), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point.X = cursor_point.X - 60;
                                 choose_piece = 402;
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
                             }
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y))));
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
@@ -505,17 +505,17 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point.X = cursor_point.X - 60;
                                 choose_piece = 402;
-                                winner = 201;
+                                winner = (int)GameMasterVar.playerKey.Player1;
                                 gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -536,7 +536,7 @@ namespace Xna_codecamp_v2
                         temp_piece = temp_node.getContent();
                         // A square can be selected only if it holds a piece owned by player 201.
                         // Empty squares and the opponent's pieces leave the cursor in moving mode.
-                        if (!temp_node.isEmpty() && temp_piece.player == 201)
+                        if (!temp_node.isEmpty() && temp_piece.player == (int)GameMasterVar.playerKey.Player1)
                         {
                             // 401 means a piece is selected, and the next direction input becomes
                             // a move attempt. 402 means direction input only moves the cursor.
@@ -587,7 +587,7 @@ namespace Xna_codecamp_v2
                     previous_keyState = gamepad;
                     pc_keyState = key;
                 }
-                else if (gameEnd != 603 && turn == 202)
+                else if (gameEnd != 603 && turn == (int)GameMasterVar.playerKey.Player2)
                 { //enemy
                     // The returned array holds the source column and row in [0] and [1], and the
                     // target column and row in [2] and [3].
@@ -595,7 +595,7 @@ namespace Xna_codecamp_v2
                     // Null is the opponent passing: the turn goes back to the player.
                     if (aiMove == null)
                     {
-                        turn = 201;
+                        turn = (int)GameMasterVar.playerKey.Player1;
                         return;
                     }
                     temp_x = aiMove[0];
@@ -606,13 +606,13 @@ namespace Xna_codecamp_v2
                     temp_piece = board.getSquare(temp_x, temp_y).getContent();
                     temp_node = board.getSquare(aiMove[2], aiMove[3]);
                     result = board.game_logic(temp_piece, temp_node, temp_x, temp_y);
-                    if (result == 502)
+                    if (result == Board.outcomeMove)
                     {
                         _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(aiMove[2], aiMove[3]);
 
-                        turn = 201;
+                        turn = (int)GameMasterVar.playerKey.Player1;
                     }
-                    else if (result == 501)
+                    else if (result == Board.outcomeCapture)
                     {
                         // As on the player's side, the defender is taken out of the list before
                         // the attacker's sprite moves onto its square.
@@ -623,25 +623,25 @@ namespace Xna_codecamp_v2
                         fightInstance.Play();
                         punchInstance.Play();
                         slapInstance.Play();
-                        turn = 201;
+                        turn = (int)GameMasterVar.playerKey.Player1;
                     }
-                    else if (result == 504)
+                    else if (result == (int)GameMasterVar.outcome.winner)
                     {
                         _listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y))).Position = board.getCoordi(aiMove[2], aiMove[3]);
                         // The opponent's win also leaves turn unchanged, and gameEnd = 603 sends
                         // the next HandleInput call to the win screen.
-                        winner = 202;
+                        winner = (int)GameMasterVar.playerKey.Player2;
                         gameEnd = 603;
                     }
-                    else if (result == 503)
+                    else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                     {
                         // On results other than move, capture or win, the turn still returns to
                         // the player. The opponent's turn never repeats within this branch.
-                        turn = 201;
+                        turn = (int)GameMasterVar.playerKey.Player1;
                     }
                     else
                     {
-                        turn = 201;
+                        turn = (int)GameMasterVar.playerKey.Player1;
                     }
                 }
                 else if (gameEnd == 603)
@@ -649,7 +649,7 @@ namespace Xna_codecamp_v2
                     // Only winner 201 is named Player1. Every other value, including the default
                     // 0, reports Player2.
                     string winMessage = null;
-                    if (winner == 201)
+                    if (winner == (int)GameMasterVar.playerKey.Player1)
                         winMessage = "Player1 is the winner!";
                     else
                         winMessage = "Player2 is the winner!";

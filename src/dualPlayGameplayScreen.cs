@@ -71,7 +71,7 @@ namespace Xna_codecamp_v2
         /// Only the player whose code matches turn gets input. A move with result 502 or 501 hands
         /// the turn over.
         /// </summary>
-        int turn = 201;
+        int turn = (int)GameMasterVar.playerKey.Player1;
 
         public dualPlayGameplayScreen()
         {
@@ -225,7 +225,7 @@ namespace Xna_codecamp_v2
             else
             {
                 // Player one acts only while the game is running and it is player one's turn.
-                if (gameEnd != 603&&turn==201)
+                if (gameEnd != 603&&turn==(int)GameMasterVar.playerKey.Player1)
                 {
 
                     // Back on either gamepad leaves the game during either player's turn.
@@ -253,16 +253,16 @@ namespace Xna_codecamp_v2
                             result = board.game_logic(temp_piece, board.getSquare(temp_x + 1, temp_y), temp_x, temp_y);
                             // 502 is a plain move: the sprite moves, the cursor follows, and the
                             // turn passes to player two.
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x + 1, temp_y);
                                 cursor_point1.X += 60;
                                 choose_piece = 402;
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
 
                             }
 
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x + 1, temp_y))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x + 1, temp_y);
@@ -275,21 +275,21 @@ namespace Xna_codecamp_v2
                                 punchInstance.Play();
                                 slapInstance.Play();
 
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
 
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x + 1, temp_y);
                                 cursor_point1.X += 60;
                                 choose_piece = 402;
 
-                                winner = 201;
+                                winner = (int)GameMasterVar.playerKey.Player1;
 
                                 this.gameEnd = 603;
 
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -306,16 +306,16 @@ namespace Xna_codecamp_v2
                         else if (choose_piece == 401 && cursor_point1.Y < 513)
                         {
                             result = board.game_logic(temp_piece, board.getSquare(temp_x, temp_y + 1), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point1.Y += 60;
                                 choose_piece = 402;
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
 
                             }
 
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y + 1);
@@ -326,20 +326,20 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
 
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point1.Y += 60;
                                 choose_piece = 402;
 
-                                winner = 201;
+                                winner = (int)GameMasterVar.playerKey.Player1;
 
                                 this.gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -356,16 +356,16 @@ namespace Xna_codecamp_v2
                         else if (choose_piece == 401 && cursor_point1.Y >= 93)
                         {
                             result = board.game_logic(temp_piece, board.getSquare(temp_x, temp_y - 1), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point1.Y -= 60;
                                 choose_piece = 402;
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
 
                             }
 
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y - 1);
@@ -376,19 +376,19 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
 
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point1.Y -= 60;
                                 choose_piece = 402;
 
-                                winner = 201;
+                                winner = (int)GameMasterVar.playerKey.Player1;
                                 this.gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -408,16 +408,16 @@ namespace Xna_codecamp_v2
                             // instead of temp_x and temp_y. Both are set from the same square when
                             // the piece is picked up.
                             result = board.game_logic(temp_piece, board.getSquare(temp_node.x - 1, temp_node.y), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point1.X -= 60;
                                 choose_piece = 402;
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
 
                             }
 
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
@@ -428,19 +428,19 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 202;
+                                turn = (int)GameMasterVar.playerKey.Player2;
 
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point1.X -= 60;
                                 choose_piece = 402;
 
-                                winner = 201;
+                                winner = (int)GameMasterVar.playerKey.Player1;
                                 this.gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -461,7 +461,7 @@ namespace Xna_codecamp_v2
                         temp_piece = temp_node.getContent();
                         // Only a non-empty square holding one of player one's own pieces can be
                         // picked up. Any other square leaves choose_piece at 402.
-                        if (!temp_node.isEmpty() && temp_piece.player == 201)
+                        if (!temp_node.isEmpty() && temp_piece.player == (int)GameMasterVar.playerKey.Player1)
                         {
                             choose_piece = 401;
                             // Plays the sound for the piece type that was picked up. A type code
@@ -508,7 +508,7 @@ namespace Xna_codecamp_v2
 
                 }
               
-                else if (gameEnd != 603 && turn == 202)
+                else if (gameEnd != 603 && turn == (int)GameMasterVar.playerKey.Player2)
 
                 {
 
@@ -528,16 +528,16 @@ namespace Xna_codecamp_v2
                         {
                             // The origin square is the one saved at pick-up, as for player one.
                             result = board.game_logic(temp_piece, board.getSquare(temp_x + 1, temp_y), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x + 1, temp_y);
                                 cursor_point2.X += 60;
                                 choose_piece = 402;
-                                turn = 201;
+                                turn = (int)GameMasterVar.playerKey.Player1;
 
                             }
 
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x + 1, temp_y))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x + 1, temp_y);
@@ -549,21 +549,21 @@ namespace Xna_codecamp_v2
                                 punchInstance.Play();
                                 slapInstance.Play();
 
-                                turn = 201;
+                                turn = (int)GameMasterVar.playerKey.Player1;
 
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x + 1, temp_y);
                                 cursor_point2.X += 60;
                                 choose_piece = 402;
 
-                                winner = 202;
+                                winner = (int)GameMasterVar.playerKey.Player2;
 
                                 this.gameEnd = 603;
 
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -580,16 +580,16 @@ namespace Xna_codecamp_v2
                         else if (choose_piece == 401 && cursor_point2.Y < 513)
                         {
                             result = board.game_logic(temp_piece, board.getSquare(temp_x, temp_y + 1), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point2.Y += 60;
                                 choose_piece = 402;
-                                turn = 201;
+                                turn = (int)GameMasterVar.playerKey.Player1;
 
                             }
 
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y + 1))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y + 1);
@@ -600,19 +600,19 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 201;
+                                turn = (int)GameMasterVar.playerKey.Player1;
 
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y + 1);
                                 cursor_point2.Y += 60;
                                 choose_piece = 402;
 
-                                winner = 202;
+                                winner = (int)GameMasterVar.playerKey.Player2;
                                 this.gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -628,16 +628,16 @@ namespace Xna_codecamp_v2
                         else if (choose_piece == 401 && cursor_point2.Y >= 93)
                         {
                             result = board.game_logic(temp_piece, board.getSquare(temp_x, temp_y - 1), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point2.Y -= 60;
                                 choose_piece = 402;
-                                turn = 201;
+                                turn = (int)GameMasterVar.playerKey.Player1;
 
                             }
 
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y - 1))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y - 1);
@@ -648,19 +648,19 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 201;
+                                turn = (int)GameMasterVar.playerKey.Player1;
 
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_x, temp_y)))).Position = board.getCoordi(temp_x, temp_y - 1);
                                 cursor_point2.Y -= 60;
                                 choose_piece = 402;
 
-                                winner = 202;
+                                winner = (int)GameMasterVar.playerKey.Player2;
                                 this.gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -676,16 +676,16 @@ namespace Xna_codecamp_v2
                         else if (choose_piece == 401 && cursor_point2.X >= 253)
                         {
                             result = board.game_logic(temp_piece, board.getSquare(temp_node.x - 1, temp_node.y), temp_x, temp_y);
-                            if (result == 502)
+                            if (result == Board.outcomeMove)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point2.X -= 60;
                                 choose_piece = 402;
-                                turn = 201;
+                                turn = (int)GameMasterVar.playerKey.Player1;
 
                             }
 
-                            else if (result == 501)
+                            else if (result == Board.outcomeCapture)
                             {
                                 _listOfSprites.Remove(_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x - 1, temp_node.y))));
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
@@ -696,19 +696,19 @@ namespace Xna_codecamp_v2
                                 fightInstance.Play();
                                 punchInstance.Play();
                                 slapInstance.Play();
-                                turn = 201;
+                                turn = (int)GameMasterVar.playerKey.Player1;
 
                             }
-                            else if (result == 504)
+                            else if (result == (int)GameMasterVar.outcome.winner)
                             {
                                 (_listOfSprites.Find(p => p.Position.Equals(board.getCoordi(temp_node.x, temp_node.y)))).Position = board.getCoordi(temp_node.x - 1, temp_node.y);
                                 cursor_point2.X -= 60;
                                 choose_piece = 402;
 
-                                winner = 202;
+                                winner = (int)GameMasterVar.playerKey.Player2;
                                 this.gameEnd = 603;
                             }
-                            else if (result == 503)
+                            else if (result == (int)GameMasterVar.outcome.gameplayMoveNotDone)
                             {
                                 choose_piece = 402;
                             }
@@ -728,7 +728,7 @@ namespace Xna_codecamp_v2
                         temp_node = board.getSquare(temp_x, temp_y);
                         temp_piece = temp_node.getContent();
                         // Player two can only pick up pieces whose player is 202.
-                        if (!temp_node.isEmpty() && temp_piece.player == 202)
+                        if (!temp_node.isEmpty() && temp_piece.player == (int)GameMasterVar.playerKey.Player2)
                         {
                             choose_piece = 401;
 
@@ -775,7 +775,7 @@ namespace Xna_codecamp_v2
                     string winner1 = null;
                     // winner is set only together with gameEnd 603, so it is always 201 or 202
                     // here. Any value other than 201 names player two.
-                    if(winner==201)
+                    if(winner==(int)GameMasterVar.playerKey.Player1)
                     winner1 = "Player1 is the winner!";
                     else
                     winner1 = "Player2 is the winner!";

@@ -16,9 +16,9 @@ namespace Xna_codecamp_v2.Objects
     class Board
     {
         //Outcome of a move that eats an enemy piece
-        private const int outcomeCapture = 501;
+        public const int outcomeCapture = 501;
         //Outcome of a move to an empty node
-        private const int outcomeMove = 502;
+        public const int outcomeMove = 502;
         //Trap value given to a trapped piece once it has sat out its turn
         private const int trapReleased = 302;
 
