@@ -772,16 +772,16 @@ namespace Xna_codecamp_v2
                 }else if(gameEnd==603)
                     {
                     //win screen
-                    string winner1 = null;
+                    string winMessage = null;
                     // winner is set only together with gameEnd 603, so it is always 201 or 202
                     // here. Any value other than 201 names player two.
                     if(winner==(int)GameMasterVar.playerKey.Player1)
-                    winner1 = "Player1 is the winner!";
+                    winMessage = "Player1 is the winner!";
                     else
-                    winner1 = "Player2 is the winner!";
+                    winMessage = "Player2 is the winner!";
                     // This replaces this screen with a background and the win screen. It runs on
                     // the first HandleInput call after gameEnd becomes 603.
-                    LoadingScreen.Load(this.ScreenManager, false, null, new BackgroundScreen(), new WinScreen(winner1));
+                    LoadingScreen.Load(this.ScreenManager, false, null, new BackgroundScreen(), new WinScreen(winMessage));
                     }
             }
         }
